@@ -1,0 +1,47 @@
+using System.Collections.Generic;
+using Manager;
+using UnityEngine;
+
+namespace ItemGroup
+{
+    public class ItemGenerater : MonoBehaviour
+    {
+        [SerializeField]
+        private List<GameObject> itemList;
+
+        private bool isGenerate;
+        private float previewY;
+
+        public void Init()
+        {
+            previewY = 0;
+            isGenerate = true;
+        }
+
+        public void StopGenerate()
+        {
+            isGenerate = false;
+            previewY = 0;
+        }
+
+        private void GenerateItem()
+        {
+            var index = Random.Range(0, itemList.Count);
+            var obj = itemList[index];
+            var halfWidth = GameManager.Instance.GetCameraWidth() / 2;
+            var x = Random.Range(0, halfWidth);
+            var item = Instantiate(obj);
+            item.transform.position = new Vector3(x, transform.position.y, 0);
+        }
+
+        private void Update()
+        {
+            var nowY = transform.position.y;
+            if (isGenerate && nowY - previewY >= 10)
+            {
+                previewY = nowY;
+                GenerateItem();
+            }
+        }
+    }
+}
