@@ -1,5 +1,4 @@
 using HyperCasual;
-using HyperCasual.Stores;
 using Manager;
 using GoogleMobileAds.Api;
 using UniRx;

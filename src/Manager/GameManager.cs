@@ -57,9 +57,10 @@ namespace Manager {
 
         private void Start()
         {
+            SettingsObject<UserDataManager>.Instance.Login();
             // Every resume tries to show an interstitial; the success and error callbacks do
             // nothing.
-            HyperCasual.SingletonMonoBehaviour<ApplicationStatusDetector>.Instance.OnResume.AddListener((timeSpan) =>
+            SingletonMonoBehaviour<ApplicationStatusDetector>.Instance.OnResume.AddListener((timeSpan) =>
             {
                 SettingsObject<AdManager>.Instance.ShowInterstitial(() =>
                 {

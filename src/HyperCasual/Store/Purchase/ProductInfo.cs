@@ -1,0 +1,6 @@
+namespace HyperCasual.Store.Purchase
+{
+    public class ProductInfo
+    {
+    }
+}

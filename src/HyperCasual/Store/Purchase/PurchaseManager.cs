@@ -1,0 +1,9 @@
+namespace HyperCasual.Store.Purchase
+{
+    public class PurchaseManager
+    {
+        public class Error
+        {
+        }
+    }
+}
