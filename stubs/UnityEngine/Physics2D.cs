@@ -54,11 +54,11 @@ namespace UnityEngine
                 body.transform.rotation = Quaternion.Euler(euler.x, euler.y, (euler.z + body.angularVelocity * deltaTime) % 360);
             }
 
-            var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled && Moves(c)).ToList();
+            var colliders = Object.FindObjectsOfType<Collider2D>().Where(c => c.enabled).ToList();
             var now = new HashSet<(Collider2D, Collider2D)>();
-            foreach (var a in colliders)
+            foreach (var a in colliders.Where(Moves))
             {
-                foreach (var b in Object.FindObjectsOfType<Collider2D>().Where(c => c != a && c.enabled && (a.isTrigger || c.isTrigger)))
+                foreach (var b in colliders.Where(c => c != a && (a.isTrigger || c.isTrigger)))
                 {
                     var pair = a.GetHashCode() < b.GetHashCode() ? (a, b) : (b, a);
                     var gap = (Vector2)(a.transform.position - b.transform.position);
