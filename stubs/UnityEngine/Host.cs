@@ -8,8 +8,9 @@ namespace UnityEngine
     {
         internal static readonly List<Object> destroyQueue = new List<Object>();
 
-        private static List<MonoBehaviour> Running() => GameObject.all.Where(g => g.activeInHierarchy)
-            .SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(b => b.enabled && !b.destroyed).ToList();
+        private static bool Runs(MonoBehaviour behaviour) => behaviour.enabled && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy;
+
+        private static List<MonoBehaviour> Running() => GameObject.all.SelectMany(g => g.components.OfType<MonoBehaviour>()).Where(Runs).ToList();
 
         /// <summary>
         /// One frame: Start where due, physics, Update, visibility, then the frame's Destroy calls.
@@ -21,7 +22,7 @@ namespace UnityEngine
             List<MonoBehaviour> due;
             while ((due = Running().Where(b => !b.started).ToList()).Count > 0)
             {
-                foreach (var behaviour in due.Where(b => !b.started && Running().Contains(b)))
+                foreach (var behaviour in due.Where(b => !b.started && Runs(b)))
                 {
                     behaviour.started = true;
                     behaviour.Send("Start");
@@ -30,7 +31,7 @@ namespace UnityEngine
             Physics2D.Step(deltaTime);
             foreach (var behaviour in Running().Where(b => b.started))
             {
-                if (behaviour.enabled && !behaviour.destroyed && behaviour.gameObject.activeInHierarchy) behaviour.Send("Update");
+                if (Runs(behaviour)) behaviour.Send("Update");
             }
             Renderer.CheckVisibility();
             foreach (var obj in destroyQueue.ToList())
