@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Example;
 using Game.Background;
@@ -30,9 +32,13 @@ namespace Tests
         [Fact]
         public void StartOpensTheScenesAndShowsTheSavedBest()
         {
+            var culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
             UserDataManager.Instance.RegisterScore(42, 0);
             Host.Clear();
+            CultureInfo.CurrentCulture = new CultureInfo("en-US");
             Play.Start();
+            CultureInfo.CurrentCulture = culture;
             Assert.Equal(new[] { GameScene.Background, GameScene.Game, GameScene.Title },
                 Object.FindObjectsOfType<BaseController>().Select(c => c.SceneName));
             Assert.Equal(GameScene.Title, Scene);
@@ -92,6 +98,14 @@ namespace Tests
             Play.Start();
             Do("start", "wait 0.1");
             Assert.Contains(Object.FindObjectsOfType<ItemPresenter>(), i => i.transform.position.y > Camera.transform.position.y + 5);
+            var xs = new List<float>();
+            for (var i = 0; i < 20; i++)
+            {
+                Player.transform.position += Vector3.up * 10;
+                Host.Frame();
+                xs.AddRange(Object.FindObjectsOfType<ItemPresenter>().Select(item => item.transform.position.x));
+            }
+            Assert.Contains(xs, x => x < 0);
             Object.FindObjectOfType<ItemGroupPresenter>().StopItemGenerate();
             Object.FindObjectsOfType<ItemPresenter>().ToList().ForEach(i => Object.Destroy(i.gameObject));
 

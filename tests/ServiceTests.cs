@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Example;
 using GoogleMobileAds.Api.Mediation.AppLovin;
@@ -30,8 +31,8 @@ namespace Tests
             {
                 ["TotalLoginDays"] = 5,
                 ["ContinuousLoginDays"] = 3,
-                ["firstLongDateString"] = DateTime.Now.AddDays(-10).ToString(),
-                ["lastLongDateString"] = DateTime.Now.AddDays(-daysAgo).ToString()
+                ["firstLongDateString"] = DateTime.Now.AddDays(-10).ToString(CultureInfo.InvariantCulture),
+                ["lastLongDateString"] = DateTime.Now.AddDays(-daysAgo).ToString(CultureInfo.InvariantCulture)
             });
             Assert.Equal(newDay, Users.Login());
             Assert.Equal(totalDays, Users.GetTotalLoginDays());

@@ -29,7 +29,7 @@ namespace ItemGroup
             var index = Random.Range(0, itemList.Count);
             var obj = itemList[index];
             var halfWidth = GameManager.Instance.GetCameraWidth() / 2;
-            var x = Random.Range(0, halfWidth);
+            var x = Random.Range(-halfWidth, halfWidth);
             var item = Instantiate(obj);
             item.transform.position = new Vector3(x, transform.position.y, 0);
         }

@@ -107,6 +107,7 @@ namespace Game.Player
         public void AddBoost()
         {
             body.AddForce(Vector3.up * addPower, ForceMode2D.Impulse);
+            isBoost.Value = false;
         }
 
         public void ReFule()

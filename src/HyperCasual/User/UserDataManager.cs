@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using HyperCasual.Analytics;
 using UnityEngine;
 
@@ -291,19 +292,19 @@ namespace HyperCasual.User
             private string lastLongDateString;
 
             /// <summary>
-            /// Dates are kept as text via ToString and read back with Parse; both use the current
-            /// culture, and DateTime.Kind is not kept.
+            /// Dates are kept as text via ToString and read back with Parse; both use the invariant
+            /// culture, so a change of device language keeps them readable. DateTime.Kind is not kept.
             /// </summary>
             public DateTime FirstLoginDate
             {
-                get => DateTime.Parse(this.firstLongDateString);
-                set => this.firstLongDateString = value.ToString();
+                get => DateTime.Parse(this.firstLongDateString, CultureInfo.InvariantCulture);
+                set => this.firstLongDateString = value.ToString(CultureInfo.InvariantCulture);
             }
 
             public DateTime LastLoginDate
             {
-                get => DateTime.Parse(this.lastLongDateString);
-                set => this.lastLongDateString = value.ToString();
+                get => DateTime.Parse(this.lastLongDateString, CultureInfo.InvariantCulture);
+                set => this.lastLongDateString = value.ToString(CultureInfo.InvariantCulture);
             }
             public int BestScore = 0;
 
@@ -319,8 +320,8 @@ namespace HyperCasual.User
             {
                 // MinValue marks "never set". A first Login sees a gap of more than one day, so it
                 // counts day one and sets the streak to 1.
-                this.firstLongDateString = DateTime.MinValue.ToString();
-                this.lastLongDateString = DateTime.MinValue.ToString();
+                this.firstLongDateString = DateTime.MinValue.ToString(CultureInfo.InvariantCulture);
+                this.lastLongDateString = DateTime.MinValue.ToString(CultureInfo.InvariantCulture);
             }
         }
     }
