@@ -100,7 +100,7 @@ namespace Game.Player
             float[] xPosition = new float[]{ 0, outsideFirstPositionX};
             for (int i = 0; i < playerList.Count; i++)
             {
-                playerList[i].transform.position = new Vector3(xPosition[i % 2], -3, 0);
+                playerList[i].transform.position = new Vector3(xPosition[i % playerNum], -3, 0);
                 playerList[i].transform.rotation = Quaternion.Euler(Vector3.zero);
             }
 
@@ -112,7 +112,7 @@ namespace Game.Player
             float[] xPosition = new float[] { 0, outsideFirstPositionX };
             for (int i = 0; i < playerList.Count; i++)
             {
-                playerList[i].transform.position = new Vector3(xPosition[i % 2], playerList[i].transform.position.y, 0);
+                playerList[i].transform.position = new Vector3(xPosition[i % playerNum], playerList[i].transform.position.y, 0);
                 playerList[i].transform.rotation = Quaternion.Euler(Vector3.zero);
             }
         }
