@@ -22,12 +22,11 @@ namespace Game.Background
 
         private void Start()
         {
-            var bg = sprite;
             var worldHeight = GameManager.Instance.GetCameraHeight();
             var worldWidth = GameManager.Instance.GetCameraWidth();
 
-            width = bg.sprite.bounds.size.x;
-            height = bg.sprite.bounds.size.y;
+            width = sprite.sprite.bounds.size.x;
+            height = sprite.sprite.bounds.size.y;
             scale = new Vector3(worldWidth / width, worldHeight / height);
             transform.localScale = scale;
             Vector3 par = Camera.main.transform.position;
@@ -63,7 +62,6 @@ namespace Game.Background
         //画面外に出たら
         private void OnBecameInvisible()
         {
-            var gm = GameManager.Instance;
             if (!dontMove && isScroll)
             {
                 transform.position += Vector3.up * (height * scale.y) * 2;
