@@ -164,14 +164,14 @@ namespace HyperCasual.User
         /// <returns></returns>
         public bool Login()
         {
-            bool isDayGrid = false;
+            bool isNewDay = false;
             DateTime now = DateTime.Now;
             // Compares calendar dates, not elapsed hours: 23:50 then 00:10 the next day gives 1.
             // Zero or a negative gap changes neither counter.
             var days = (now.Date - data.LastLoginDate.Date).Days;
             if (days > 0)
             {
-                isDayGrid = true;
+                isNewDay = true;
                 data.TotalLoginDays++;
                 // Exactly one day later extends the streak; a gap of two or more days restarts it
                 // at 1, counting today.
@@ -190,7 +190,7 @@ namespace HyperCasual.User
             SaveData();
             AchievementManager.Instance.CheckLoginAchievements();
             // True only on the first login of a new calendar day.
-            return isDayGrid;
+            return isNewDay;
         }
 
 
