@@ -10,18 +10,18 @@ namespace ItemGroup
         private List<GameObject> itemList;
 
         private bool isGenerate;
-        private float previewY;
+        private float previousY;
 
         public void Init()
         {
-            previewY = 0;
+            previousY = 0;
             isGenerate = true;
         }
 
         public void StopGenerate()
         {
             isGenerate = false;
-            previewY = 0;
+            previousY = 0;
         }
 
         private void GenerateItem()
@@ -37,9 +37,9 @@ namespace ItemGroup
         private void Update()
         {
             var nowY = transform.position.y;
-            if (isGenerate && nowY - previewY >= 10)
+            if (isGenerate && nowY - previousY >= 10)
             {
-                previewY = nowY;
+                previousY = nowY;
                 GenerateItem();
             }
         }

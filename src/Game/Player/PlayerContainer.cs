@@ -22,7 +22,7 @@ namespace Game.Player
         private float worldWidth;
         private float outsideFirstPositionX;
 
-        private float previewY;
+        private float previousY;
 
         private Vector3 offSet = new Vector3(0, 0, -10);
 
@@ -96,7 +96,7 @@ namespace Game.Player
 
         private void SetFirstPosition()
         {
-            previewY = 0;
+            previousY = 0;
             float[] xPosition = new float[]{ 0, outsideFirstPositionX};
             for (int i = 0; i < playerList.Count; i++)
             {
@@ -182,7 +182,7 @@ namespace Game.Player
         {
             var player = playerList.First();
             var firstY = player.transform.position.y;
-            return previewY < firstY;
+            return previousY < firstY;
         }
 
         private void UpdateCameraPisition()
@@ -191,7 +191,7 @@ namespace Game.Player
             {
                 var player = playerList.First();
                 GameManager.Instance.FocusCamera(player.gameObject, offSet);
-                previewY = player.transform.position.y;
+                previousY = player.transform.position.y;
             }
         }
 
