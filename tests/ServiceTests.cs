@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using Example;
-using GoogleMobileAds.Api.Mediation.AppLovin;
 using HyperCasual;
 using HyperCasual.Ads;
 using HyperCasual.Analytics;
@@ -93,7 +92,6 @@ namespace Tests
         {
             Assert.NotNull(AdManager.Instance);
             Assert.Contains("AppLovin: initialized", Log);
-            AppLovin.Initialize();
         }
 
         [Fact]
